@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Scale : MonoBehaviour {
+
+	void Start () {
+    }
+	
+	void Update () {
+	
+	}
+}
