@@ -193,13 +193,11 @@ public class AdsManager :ReadXML{
 	public delegate void CoinsAdded(int total);
 
 	/// <summary>
-	/// The amount is added to CoinsHave as given. A zero or negative amount is stored but shows no
+	/// The amount is added to the player's cash as given. A zero or negative amount is stored but shows no
 	/// toast.
 	/// </summary>
 	public void AddCoins(int addCoins, bool showToast = false) {
-		int CurrentCash = PlayerPrefs.GetInt("CoinsHave");
-		CurrentCash += addCoins;
-		PlayerPrefs.SetInt("CoinsHave",CurrentCash);
+		CostsManager.AddCash(addCoins);
 		if (showToast && addCoins>0) {
 			ShowToast(addCoins+" Coins added successfully");
 		}

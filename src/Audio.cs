@@ -64,6 +64,7 @@ public class Audio : MonoBehaviour
 		if (PlayerPrefs.GetInt("Audio")==1)
 		{
 			MenuPlayerExpressions.clip=MenuPlayerClips[N];
+			MenuPlayerExpressions.Play();
 		}
 	}
 
@@ -102,6 +103,11 @@ public class Audio : MonoBehaviour
 	public void Conservation(int N)
     {
         Debug.Log("Conservation=" + N);
+		if (PlayerPrefs.GetInt("Audio")==1)
+		{
+			Conversation.clip = ConvoClips[N];
+			Conversation.Play();
+		}
     }
 
     public void VehicleSoundPlay(int N)

@@ -30,6 +30,7 @@ public class Break : MonoBehaviour {
 			foreach (Collider hit in colliders) {
 				Rigidbody rb = hit.GetComponent<Rigidbody>();
 				if (rb){
+					rb.AddExplosionForce(power, explosionPos, radius, upwards);
 				}
 			}
 			Destroy(exp, 5f);

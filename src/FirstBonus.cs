@@ -43,9 +43,8 @@ public class FirstBonus : MonoBehaviour
             Audio.instance.OnButtonClick(Audio.instance.ButtonClip);
         }
 
-        CostsManager.AddCash(200);
-
-        BigCodeLibHandler.Instance.ShowToast("200 Cash Added Successfully");
+        // The cash itself is added in OnDisable, which closing the popup below runs.
+        CaltaVoLibHandler.Instance.ShowToast("200 Cash Added Successfully");
         PlayGameServicesHandler.Instance.UnlockAchievement(0);
         MenuHandler.instance.MenuHandlerCashUpdate();
         PlayerPrefs.SetInt("FirstBonus", 1);

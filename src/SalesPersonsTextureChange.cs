@@ -73,7 +73,7 @@ public class SalesPersonsTextureChange : MonoBehaviour
 				}
 				else
 				{
-					SalesGirlsTextsInAllLanguages[3].SetActive(true);
+					SalesGirlsTextsInAllLanguages[1].SetActive(true);
 				}
 				
 				break;
@@ -186,7 +186,7 @@ public class SalesPersonsTextureChange : MonoBehaviour
 				}
 				else
 				{
-					SalesGirlsTextsInAllLanguages[6].SetActive(true);
+					SalesGirlsTextsInAllLanguages[10].SetActive(true);
 				}
 
 				break;

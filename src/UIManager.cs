@@ -24,6 +24,7 @@ public class UIManager : MonoBehaviour {
     /// </summary>
     public void ShowUpgrade()
     {
+        Track("upgrade");
         Menu.SetActive(false);
         Upgrade.SetActive(false);
         SelectLevel.SetActive(false);
@@ -35,6 +36,7 @@ public class UIManager : MonoBehaviour {
     }
     public void ShowCoinPurchases()
     {
+        Track("coins");
         Menu.SetActive(false);
         Upgrade.SetActive(false);
         SelectLevel.SetActive(false);
@@ -46,6 +48,7 @@ public class UIManager : MonoBehaviour {
     }
     public void ShowStore()
     {
+        Track("store");
         Menu.SetActive(false);
         Upgrade.SetActive(false);
         SelectLevel.SetActive(false);
@@ -57,6 +60,7 @@ public class UIManager : MonoBehaviour {
     }
     public void ShowSettings()
     {
+        Track("settings");
         Menu.SetActive(false);
         Upgrade.SetActive(false);
         SelectLevel.SetActive(false);
@@ -71,6 +75,7 @@ public class UIManager : MonoBehaviour {
 
     public void ShowMenu()
     {
+        Track("menu");
         Menu.SetActive(true);
         Upgrade.SetActive(false);
         SelectLevel.SetActive(false);
@@ -83,6 +88,7 @@ public class UIManager : MonoBehaviour {
     }
     public void ShowLevels()
     {
+        Track("levels");
         Menu.SetActive(false);
         Upgrade.SetActive(false);
         SelectLevel.SetActive(true);
@@ -110,7 +116,26 @@ public class UIManager : MonoBehaviour {
     {
         Pause.SetActive(true);
     }
+    /// <summary>
+    /// Returns to the main screen shown before the present one; with none recorded, to the menu.
+    /// </summary>
     public void ShowBackPage()
     {
+        switch (prevpage)
+        {
+            case "levels": ShowLevels(); break;
+            case "upgrade": ShowUpgrade(); break;
+            case "settings": ShowSettings(); break;
+            case "store": ShowStore(); break;
+            case "coins": ShowCoinPurchases(); break;
+            default: ShowMenu(); break;
+        }
+        prevpage = string.Empty;
+    }
+
+    void Track(string page)
+    {
+        prevpage = present;
+        present = page;
     }
 }

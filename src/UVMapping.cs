@@ -19,8 +19,11 @@ public class UVMapping : MonoBehaviour {
 
     void Update()
     {
-        // The y offset moves by speedOfMapping per second.
+        // The x offset moves by speedOfMapping per second when isXMapping, else the y offset.
         offstVal += Time.deltaTime * speedOfMapping;
+        if (isXMapping)
+            _newOffset.x = offstVal;
+        else
             _newOffset.y = offstVal;
         _mat.SetTextureOffset("_MainTex", _newOffset);
     }

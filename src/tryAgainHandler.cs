@@ -65,7 +65,7 @@ public class tryAgainHandler : MonoBehaviour
     }
     public void FShare()
     {
-        BigCodeLibHandler.Instance.FBShare(string.Empty);
+        CaltaVoLibHandler.Instance.FBShare(string.Empty);
     }
     public void FLike()
     {
@@ -75,7 +75,7 @@ public class tryAgainHandler : MonoBehaviour
         }
         else
         {
-            BigCodeLibHandler.Instance.ShowToast("No Internet");
+            CaltaVoLibHandler.Instance.ShowToast("No Internet");
         }
     }
     public void OnDoubleRewardClick()
@@ -89,7 +89,7 @@ public class tryAgainHandler : MonoBehaviour
     }
     public void DoubleRewardInterOff()
     {
-        DoubleRewardButton.GetComponent<Button>().interwelsario = false;
+        DoubleRewardButton.GetComponent<Button>().interactable = false;
     }
     public void OnTryAgainNext()
     {

@@ -39,7 +39,7 @@ namespace CoverShooter
 			// surface.
 			copy.transform.position = hit.Position + hit.Normal * 0.1f;
 			copy.SetActive(true);
-			GameObject.Destroy(copy, 4f);
+			GameObject.Destroy(copy, DestroyAfter);
 		}
 
 		void OnValidate()

@@ -1,0 +1,7 @@
+public enum AlertType
+{
+    None,
+    Rate,
+    Quit,
+    Share
+}
