@@ -22,7 +22,7 @@ public class CostsManagerTests : GameTest
         CostsManager.UnLockVehicle("DustBin");
         CostsManager.UnLockVehicle("DustBin");
         Assert.True(CostsManager.IsVUnLocked("DustBin"));
-        Assert.Equal(1, System.Array.FindAll(CostsManager.GetVlocks(), v => v == "DustBin").Length);
+        Assert.Single(CostsManager.GetVlocks(), v => v == "DustBin");
 
         CostsManager.UnlockBunchVehSix();
         Assert.True(CostsManager.IsVUnLocked("GrillBody") && CostsManager.IsVUnLocked("SkateBoard") && CostsManager.IsVUnLocked("TrashBoxLarge"));
