@@ -82,7 +82,7 @@ public static class Game
             for (float t = 0; t < float.Parse(words[1]) - 1e-4f; t += FrameLength) EngineHost.RunFrame(FrameLength);
             return true;
         }
-        GameObject target = words.Length > 1 ? Named(words[1]) : null;
+        GameObject target = words.Length < 2 ? null : Named(command == "show" ? string.Join(" ", words.Skip(1)) : words[1]);
         if (words.Length > 1 && target == null && command != "install")
             Console.WriteLine("No object named " + words[1]);
         else if (command == "tap" && words.Length > 2)

@@ -80,8 +80,13 @@ public abstract class GameTest : IDisposable
     /// <summary>From the menu to a world, driving the vehicle.</summary>
     protected void Drive(string vehicle)
     {
-        CostsManager.UnLockVehicle(vehicle);
         ToYard();
+        DriveFromYard(vehicle);
+    }
+
+    protected void DriveFromYard(string vehicle)
+    {
+        CostsManager.UnLockVehicle(vehicle);
         WalkTo(vehicle);
         Do("tap Player StartDriveClick", "wait 0.1");
     }
