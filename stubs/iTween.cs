@@ -8,7 +8,7 @@ public class iTween
 {
     public enum EaseType { linear, easeOutBack }
 
-    public enum LoopType { none, loop, pingPong }
+    public enum LoopType { loop, pingPong }
 
     public static Hashtable Hash(params object[] args)
     {

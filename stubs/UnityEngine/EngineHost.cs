@@ -179,7 +179,6 @@ namespace UnityEngine
         static bool Ready(Coroutine c)
         {
             if (c.waitFor is WWW www) return www.isDone;
-            if (c.waitFor is Coroutine inner) return inner.done;
             return c.resumeAt <= now + 1e-6;
         }
 

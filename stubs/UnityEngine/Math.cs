@@ -11,14 +11,12 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static Vector2 zero { get { return new Vector2(0, 0); } }
-        public override string ToString() { return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ")"; }
     }
 
     public struct Vector3
     {
         public float x, y, z;
 
-        public Vector3(float x, float y) : this(x, y, 0f) { }
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
@@ -34,7 +32,6 @@ namespace UnityEngine
 
         public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
         public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
         public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator *(float d, Vector3 a) { return a * d; }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
@@ -134,8 +131,6 @@ namespace UnityEngine
 
         /// <summary>An int from min up to, not including, max.</summary>
         public static int Range(int min, int max) { return max > min ? generator.Next(min, max) : min; }
-
-        public static float Range(float min, float max) { return min + (float)generator.NextDouble() * (max - min); }
     }
 
     public static class Time

@@ -79,8 +79,6 @@ namespace UnityEngine
         }
         public GameObject gameObject { get { return this; } }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -150,7 +148,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
     public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
 
-    public enum RigidbodyConstraints { None = 0, FreezeRotation = 112, FreezeAll = 126 }
+    public enum RigidbodyConstraints { None }
 
     public class Rigidbody : Component
     {
