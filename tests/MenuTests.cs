@@ -104,7 +104,8 @@ public class MenuTests : GameTest
             Log.Clear();
             EngineHost.Reset();
             Boot();
-            for (int i = 0; i < 100 && !Log.Contains("Download count couldn't be increased"); i++)
+            var deadline = System.DateTime.Now.AddSeconds(15);
+            while (!Log.Contains("Download count couldn't be increased") && System.DateTime.Now < deadline)
             {
                 System.Threading.Thread.Sleep(50);
                 Do("wait 0.1");

@@ -98,6 +98,6 @@ namespace UnityEngine
 
         public bool isDone { get { return request.IsCompleted; } }
         public string text { get { return request.IsCompletedSuccessfully ? request.Result : string.Empty; } }
-        public string error { get { return !request.IsCompleted ? null : request.IsCompletedSuccessfully ? null : request.Exception.GetBaseException().Message; } }
+        public string error { get { return !request.IsCompleted ? null : request.IsCompletedSuccessfully ? null : request.IsCanceled ? "Request timed out" : request.Exception.GetBaseException().Message; } }
     }
 }
