@@ -52,13 +52,13 @@ public class MenuTests : GameTest
         Assert.Equal(" Let's Go\n Play Now", TextOf("PlayText"));
         Do("tap LanguageDropdown value 1");
         Assert.Equal(" Vamos A\n Jugar Ya", TextOf("PlayText"));
-        Assert.Equal("Ruedas Imposibles", TextOf("TitleText"));
+        Assert.Equal("Conducción Acrobática", TextOf("TitleText"));
         Assert.Equal("LogoSpanish", Obj("LogoImage").GetComponent<Image>().sprite.name);
         Assert.Equal("BannerSpanish", Obj("BannerSprite").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(1, PlayerPrefs.GetInt("LanguageIndex"));
         ToYard();
         Do("tap Player OnHomeClick");
-        Assert.Equal("Ruedas Imposibles", TextOf("TitleText"));
+        Assert.Equal("Conducción Acrobática", TextOf("TitleText"));
         Assert.Equal(1, Obj("LanguageDropdown").GetComponent<Dropdown>().value);
     }
 
@@ -165,10 +165,10 @@ public class MenuTests : GameTest
         Do("tap AdsManager ShowRateDialog 1");
         Assert.DoesNotContain(Log, l => l.StartsWith("Dialog:"));
         Do("tap AdsManager ShowRateDialog 2", "tap AdsManager AlertCallback no");
-        Assert.Contains(Log, l => l.StartsWith("Dialog: Stunt Wheels: Enjoying the ride?"));
+        Assert.Contains(Log, l => l.StartsWith("Dialog: Stunt Driving: Enjoying the ride?"));
         Assert.Equal(0, Cash);
         Do("tap AdsManager ShowRateDialog 2", "tap AdsManager AlertCallback yes");
-        Assert.Contains("OpenURL: market://details?id=com.example.stuntwheels", Log);
+        Assert.Contains("OpenURL: market://details?id=com.example.stuntdriving", Log);
         Assert.Equal(1000, Cash);
         Log.Clear();
         Do("tap AdsManager ShowRateDialog 2", "tap AdsManager RateGame");
@@ -198,10 +198,10 @@ public class MenuTests : GameTest
         Assert.Contains(Log, l => l.StartsWith("Dialog:") && l.Contains("Enter Promocode To Get 5000") && l.EndsWith("with a text field"));
         Do("tap AdsManager PromoCallback nothing");
         Assert.Contains("Toast: Invalid code entered", Log);
-        Do("tap AdsManager PromoCallback wheels5000");
+        Do("tap AdsManager PromoCallback drive5000");
         Assert.Equal(5000, Cash);
         Assert.Equal("5000", TextOf("CashText"));
-        Do("tap AdsManager PromoCallback WHEELS5000");
+        Do("tap AdsManager PromoCallback DRIVE5000");
         Assert.Contains("Toast: Promo code is valid for one time", Log);
         Assert.Equal(5000, Cash);
     }

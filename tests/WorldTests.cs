@@ -114,7 +114,7 @@ public class WorldTests : GameTest
         Assert.Contains("Facebook share: ", Log);
         Assert.Contains("OpenURL: https://www.facebook.com/examplegamestudio/", Log);
         Assert.Contains("OpenURL: market://search?q=pub:Example Studio", Log);
-        Assert.Contains("Purchase of com.example.stuntwheels.unlockall failed: PaymentDeclined", Log);
+        Assert.Contains("Purchase of com.example.stuntdriving.unlockall failed: PaymentDeclined", Log);
         Application.internetReachability = NetworkReachability.NotReachable;
         Do("tap TryAgain FLike");
         Assert.Contains("Toast: No Internet", Log);

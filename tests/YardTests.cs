@@ -174,7 +174,7 @@ public class YardTests : GameTest
         Assert.True(Obj("WeekendOffer").activeSelf);
         Assert.Equal("Weekend offer: every vehicle for less", TextOf("WeekendDescription"));
         Do("tap WeekendOffer OnNewAmountClick");
-        Assert.Contains("Purchase of com.example.stuntwheels.weekendoffer failed: PaymentDeclined", Log);
+        Assert.Contains("Purchase of com.example.stuntdriving.weekendoffer failed: PaymentDeclined", Log);
         Assert.False(Obj("WeekendOffer").activeSelf);
 
         ThirdPersonController.instance.WeekendCheck();

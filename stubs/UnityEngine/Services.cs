@@ -48,8 +48,8 @@ namespace UnityEngine
 
         static NetworkReachability? reachability;
 
-        public static string identifier { get { return "com.example.stuntwheels"; } }
-        public static string productName { get { return "Stunt Wheels"; } }
+        public static string identifier { get { return "com.example.stuntdriving"; } }
+        public static string productName { get { return "Stunt Driving"; } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
         /// <summary>From the machine's network interfaces, unless a test has set it.</summary>
