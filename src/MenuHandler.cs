@@ -13,6 +13,16 @@ public class MenuHandler : MonoBehaviour
         instance = this;
     }
 
+    void OnEnable()
+    {
+        CostsManager._CoinHastoUpdate += MenuHandlerCashUpdate;
+    }
+
+    void OnDisable()
+    {
+        CostsManager._CoinHastoUpdate -= MenuHandlerCashUpdate;
+    }
+
     void Start()
     {
         if (Audio.instance)

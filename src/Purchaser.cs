@@ -39,6 +39,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
     public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
     {
         storeController = controller;
+        foreach (Product product in controller.products.all)
+        {
+            PlayerPrefs.SetString(product.definition.id, product.metadata.localizedPriceString);
+        }
     }
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)

@@ -34,6 +34,11 @@ public class UIHandler : MonoBehaviour
         else
         {
             PauseBg.SetActive(false);
+            Audio.instance.VehicleSound.volume = 1;
+            if (PlayerPrefs.GetInt("Audio") == 1)
+            {
+                AudioListener.volume = 1;
+            }
         }
     }
     public void CallLevelCompleteBg()

@@ -19,6 +19,7 @@ public class VehicleInst : MonoBehaviour
         {
             Audio.instance.BGMusic(Audio.instance.GamePlay);
             Audio.instance.MenuGamePlay.volume = 0.6f;
+            Audio.instance.MenuGamePlay.mute = false;
         }
         
         AdsManager.Instance.SetStatusWithDelay(ReachedPage.InGame, 1, ThirdPersonController.LevelNum);

@@ -1,5 +1,6 @@
 // Stand-in for the engine's billing service (UnityEngine.Purchasing), only the members Purchaser calls.
-// Every purchase is answered unpaid; only tests set answerPaid to have it answered paid.
+// Its store sells the products of its price list (a store's catalogue) and answers every purchase
+// unpaid; only tests set answerPaid to have it answered paid.
 using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
@@ -16,9 +17,20 @@ namespace UnityEngine.Purchasing
         public ProductType type;
     }
 
+    public class ProductMetadata
+    {
+        public string localizedPriceString;
+    }
+
     public class Product
     {
         public ProductDefinition definition;
+        public ProductMetadata metadata;
+    }
+
+    public class ProductCollection
+    {
+        public Product[] all;
     }
 
     public class PurchaseEventArgs
@@ -32,6 +44,7 @@ namespace UnityEngine.Purchasing
 
     public interface IStoreController
     {
+        ProductCollection products { get; }
         void InitiatePurchase(string productId);
     }
 
@@ -64,20 +77,31 @@ namespace UnityEngine.Purchasing
     {
         public static bool answerPaid;
 
+        static readonly Dictionary<string, string> priceList = new Dictionary<string, string>
+        {
+            { "com.example.stuntdriving.noads", "$1.99" }, { "com.example.stuntdriving.unlockall", "$4.99" },
+            { "com.example.stuntdriving.cash10000", "$0.99" }, { "com.example.stuntdriving.cash30000", "$1.99" },
+            { "com.example.stuntdriving.cash50000", "$2.99" }, { "com.example.stuntdriving.cash100000", "$4.99" },
+            { "com.example.stuntdriving.cash200000", "$7.99" }, { "com.example.stuntdriving.cash350000", "$9.99" },
+            { "com.example.stuntdriving.weekendoffer", "$2.49" }, { "com.example.stuntdriving.bunchofsix", "$3.99" }
+        };
+
         public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
         {
-            Store store = new Store { listener = listener, products = builder.products };
+            List<Product> sold = builder.products.FindAll(p => priceList.ContainsKey(p.definition.id));
+            sold.ForEach(p => p.metadata = new ProductMetadata { localizedPriceString = priceList[p.definition.id] });
+            Store store = new Store { listener = listener, products = new ProductCollection { all = sold.ToArray() } };
             listener.OnInitialized(store, store);
         }
 
         class Store : IStoreController, IExtensionProvider
         {
             internal IStoreListener listener;
-            internal List<Product> products;
+            public ProductCollection products { get; internal set; }
 
             public void InitiatePurchase(string productId)
             {
-                Product product = products.Find(p => p.definition.id == productId);
+                Product product = System.Array.Find(products.all, p => p.definition.id == productId);
                 if (product == null)
                     listener.OnPurchaseFailed(new Product { definition = new ProductDefinition { id = productId } }, PurchaseFailureReason.ProductUnavailable);
                 else if (answerPaid)

@@ -195,7 +195,7 @@ public class MenuTests : GameTest
     {
         Boot();
         Do("tap UIManager ShowSettings", "tap Settings OnPromoCodeClick");
-        Assert.Contains(Log, l => l.StartsWith("Dialog:") && l.Contains("Enter Promocode To Get 5000") && l.EndsWith("with a text field"));
+        Assert.Contains(Log, l => l.StartsWith("Dialog:") && l.Contains("Enter Promocode To Get 5000 Free, Worth $0.99") && l.EndsWith("with a text field"));
         Do("tap AdsManager PromoCallback nothing");
         Assert.Contains("Toast: Invalid code entered", Log);
         Do("tap AdsManager PromoCallback drive5000");
@@ -249,7 +249,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("BunchSix", 1);
         Boot();
         Do("tap Shop SetActive true");
-        Assert.Equal("BUY", TextOf("NoAdsPrice"));
+        Assert.Equal("$1.99", TextOf("NoAdsPrice"));
         Assert.False(Obj("NoAdsButton").GetComponent<Button>().interactable);
         Assert.False(Obj("BunchOfSixButton").GetComponent<Button>().interactable);
         Assert.True(Obj("AllVehiclesButton").GetComponent<Button>().interactable);
@@ -286,6 +286,7 @@ public class MenuTests : GameTest
         Do("tap Social Click 0", "wait 1", "tap Social Click 3", "wait 1");
         Assert.Contains("OpenURL: https://www.facebook.com/examplestudio/", Log);
         Assert.Equal(2000, Cash);
+        Assert.Equal("2000", TextOf("CashText"));
         Assert.False(Obj("FacebookButton").activeSelf || Obj("SocialFirst").activeSelf);
         Assert.True(Obj("SocialSecond").activeSelf);
         Application.internetReachability = NetworkReachability.NotReachable;

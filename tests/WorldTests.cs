@@ -14,6 +14,7 @@ public class WorldTests : GameTest
         Assert.Single(Obj("Player").GetComponent<VehicleInst>().Vehicles, v => v.activeSelf);
         Audio audio = Audio.instance;
         Assert.Same(audio.GamePlay, audio.MenuGamePlay.clip);
+        Assert.True(audio.MenuGamePlay.isPlaying && !audio.MenuGamePlay.mute);
         Assert.Same(audio.AllVehicleClips[7], audio.VehicleSound.clip);
         Assert.True(audio.VehicleSound.isPlaying);
         Do("wait 1");
@@ -148,6 +149,8 @@ public class WorldTests : GameTest
         Assert.Equal(0f, Audio.instance.VehicleSound.volume);
         Do("tap UIHandler CallPauseBG", "tap UIHandler CallRatePopUp", "tap UIHandler CallSharePopUp");
         Assert.False(Obj("PausePanel").activeSelf);
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal(1f, Audio.instance.VehicleSound.volume);
         Assert.True(Obj("RatePanel").activeSelf && Obj("SharePanel").activeSelf);
     }
 

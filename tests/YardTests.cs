@@ -121,7 +121,7 @@ public class YardTests : GameTest
         ToYard();
         Do("tap Player OnPlusClick");
         Assert.True(Obj("Store").activeSelf);
-        Assert.Equal("BUY", TextOf("MiniPrice"));
+        Assert.Equal("$0.99", TextOf("MiniPrice"));
         Do("tap Player OnHomeClick");
         Assert.True(Obj("MenuHandler"));
     }
@@ -173,6 +173,7 @@ public class YardTests : GameTest
         Do("wait 5");
         Assert.True(Obj("WeekendOffer").activeSelf);
         Assert.Equal("Weekend offer: every vehicle for less", TextOf("WeekendDescription"));
+        Assert.Equal("$4.99 $2.49", TextOf("WeekendOldAmount") + " " + TextOf("WeekendNewAmount"));
         Do("tap WeekendOffer OnNewAmountClick");
         Assert.Contains("Purchase of com.example.stuntdriving.weekendoffer failed: PaymentDeclined", Log);
         Assert.False(Obj("WeekendOffer").activeSelf);
@@ -198,7 +199,7 @@ public class YardTests : GameTest
         ToYard();
         Assert.True(Obj("BunchOfSixButton").activeSelf);
         Do("tap Player BunchOfSixClick");
-        Assert.Equal("BUY", TextOf("BunchOfSixPrice"));
+        Assert.Equal("$3.99", TextOf("BunchOfSixPrice"));
         UnityPurchasing.answerPaid = true;
         Do("tap BunchOfSixPopup OnBuyClick");
         Assert.False(Obj("BunchOfSixPopup").activeSelf);
