@@ -82,9 +82,12 @@ public static class Game
             for (float t = 0; t < float.Parse(words[1]) - 1e-4f; t += FrameLength) EngineHost.RunFrame(FrameLength);
             return true;
         }
-        GameObject target = words.Length < 2 ? null : Named(command == "show" ? string.Join(" ", words.Skip(1)) : words[1]);
-        if (words.Length > 1 && target == null && command != "install")
-            Console.WriteLine("No object named " + words[1]);
+        string name = words.Length < 2 ? null : command == "show" ? string.Join(" ", words.Skip(1)) : words[1];
+        GameObject target = name == null ? null : Named(name);
+        if (name != null && target == null && command != "install")
+            Console.WriteLine("No object named " + name);
+        else if (command == "tap" && words.Length == 2)
+            Press(target);
         else if (command == "tap" && words.Length > 2)
             Tap(target, words[2], words.Length > 3 ? string.Join(" ", words.Skip(3)) : null);
         else if (command == "move" && words.Length > 4)
@@ -93,10 +96,12 @@ public static class Game
             Console.WriteLine(Describe(target));
         else if (command == "pause" || command == "resume")
             EngineHost.ApplicationPause(command == "pause");
+        else if (command == "offline" || command == "online")
+            Application.internetReachability = command == "offline" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
         else if (command == "install" && words.Length > 1)
             CaltaVoLibHandler.InstalledPackages.Add(words[1]);
         else if (command != string.Empty)
-            Console.WriteLine("Commands: tap OBJECT METHOD [ARG], wait SECONDS, move OBJECT X Y Z, show OBJECT, pause, resume, install PACKAGE, quit");
+            Console.WriteLine("Commands: tap BUTTON, tap OBJECT METHOD [ARG], wait SECONDS, move OBJECT X Y Z, show OBJECT, pause, resume, offline, online, install PACKAGE, quit");
         EngineHost.RunFrame(FrameLength);
         return true;
     }
@@ -108,7 +113,17 @@ public static class Game
         return all.FirstOrDefault(g => g.activeInHierarchy) ?? all.FirstOrDefault();
     }
 
-    // A button's OnClick: SetActive on the object itself, a dropdown's choice, or a message to its scripts.
+    /// <summary>A press of the button as the screen takes it: a hidden or disabled button does nothing.</summary>
+    static void Press(GameObject target)
+    {
+        Button button = target.GetComponent<Button>();
+        if (button == null) Console.WriteLine(target.name + " is not a button");
+        else if (!target.activeInHierarchy || target.transform.localScale == Vector3.zero) Console.WriteLine(target.name + " is hidden: nothing happens");
+        else if (!button.interactable) Console.WriteLine(target.name + " is not interactable: nothing happens");
+        else button.onClick.Invoke();
+    }
+
+    // What no button carries: SetActive on the object itself, a dropdown's choice, or a message to its scripts.
     static void Tap(GameObject target, string method, string argument)
     {
         Dropdown dropdown = target.GetComponent<Dropdown>();
@@ -117,10 +132,28 @@ public static class Game
         else target.SendMessage(method, argument);
     }
 
+    /// <summary>One line: what the screen shows of the object.</summary>
     public static string Describe(GameObject target)
     {
         string text = target.GetComponent<Text>() != null ? target.GetComponent<Text>().text
             : target.GetComponent<TextMesh>() != null ? target.GetComponent<TextMesh>().text : null;
-        return target.name + (target.activeInHierarchy ? " active" : " inactive") + (text == null ? "" : ": " + text.Replace("\n", "\\n"));
+        string line = target.name + (target.activeInHierarchy ? " active" : " inactive") + (text == null ? "" : ": " + text.Replace("\n", "\\n"))
+            + "; position " + target.transform.position;
+        Camera camera = target.GetComponent<Camera>();
+        if (camera != null) line += "; camera " + (camera.enabled ? "enabled" : "disabled");
+        AudioSource source = target.GetComponent<AudioSource>();
+        if (source != null)
+            line += "; clip " + (source.clip == null ? "none" : source.clip.name) + (source.isPlaying ? ", playing" : ", stopped")
+                + (source.mute ? ", muted" : "") + ", volume " + source.volume.ToString("0.##");
+        Rigidbody body = target.GetComponent<Rigidbody>();
+        if (body != null) line += "; velocity " + body.velocity;
+        Button button = target.GetComponent<Button>();
+        if (button != null) line += button.interactable ? "; interactable" : "; not interactable";
+        Sprite sprite = target.GetComponent<Image>() != null ? target.GetComponent<Image>().sprite
+            : target.GetComponent<SpriteRenderer>() != null ? target.GetComponent<SpriteRenderer>().sprite : null;
+        if (sprite != null) line += "; sprite " + sprite.name;
+        Renderer renderer = target.GetComponent<Renderer>();
+        if (renderer != null && renderer.sharedMaterial != null) line += "; texture offset " + renderer.material.GetTextureOffset("_MainTex");
+        return line;
     }
 }

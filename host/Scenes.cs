@@ -1,5 +1,6 @@
 // The scenes the game loads by name, built in code when the engine stand-in raises sceneLoaded: only
-// the objects and inspector fields that the scripts read. Art is blank placeholders.
+// the objects and inspector fields that the scripts read, and each button wired to the handler its
+// OnClick calls. Art is blank placeholders.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -29,10 +30,10 @@ public static class Scenes
         return Obj(name, parent).AddComponent<Text>();
     }
 
-    static GameObject ButtonObj(string name, GameObject parent, bool active = true, params Type[] types)
+    static GameObject ButtonObj(string name, GameObject parent, Action onClick, bool active = true, params Type[] types)
     {
         GameObject g = Obj(name, parent, active, types);
-        g.AddComponent<Button>();
+        g.AddComponent<Button>().onClick.AddListener(onClick);
         return g;
     }
 
@@ -94,7 +95,9 @@ public static class Scenes
         spriteObserver.sourceSprites = Sprites("Banner");
 
         GameObject firstBonus = Obj("FirstBonus", canvas, false);
-        firstBonus.AddComponent<FirstBonus>().anims = Children("FirstBonusAnim", firstBonus, 1, true);
+        FirstBonus bonus = firstBonus.AddComponent<FirstBonus>();
+        bonus.anims = Children("FirstBonusAnim", firstBonus, 1, true);
+        ButtonObj("ClaimBonusButton", firstBonus, bonus.OnCliaimClick);
 
         MenuHandler menu = Obj("MenuHandler").AddComponent<MenuHandler>();
         menu.LanguagePopUp = languagePopUp;
@@ -105,9 +108,11 @@ public static class Scenes
         ShopHandler shop = shopObject.AddComponent<ShopHandler>();
         shop.anims = new GameObject[0];
         shop.T = new[] { Label("NoAdsPrice", shopObject), Label("AllVehiclesPrice", shopObject), Label("BunchOfSixPrice", shopObject) };
-        shop.NoadsButton = ButtonObj("NoAdsButton", shopObject);
-        shop.AllVehiclesButton = ButtonObj("AllVehiclesButton", shopObject);
-        shop.BunchOfSixButton = ButtonObj("BunchOfSixButton", shopObject);
+        shop.NoadsButton = ButtonObj("NoAdsButton", shopObject, shop.NoAdsClick);
+        shop.AllVehiclesButton = ButtonObj("AllVehiclesButton", shopObject, shop.UnlockAllVehClick);
+        shop.BunchOfSixButton = ButtonObj("BunchOfSixButton", shopObject, shop.BunchOfSix);
+        ButtonObj("ShopBackButton", shopObject, shop.ShopBack);
+        ButtonObj("ShopMoreGamesButton", shopObject, shop.OnMoreGamesClick);
 
         GameObject storeObject = Obj("Store", canvas, false);
         BuildStore(storeObject);
@@ -115,18 +120,22 @@ public static class Scenes
         GameObject settingsObject = Obj("Settings", canvas, false);
         SettingsHandler settings = settingsObject.AddComponent<SettingsHandler>();
         settings.anims = new GameObject[0];
-        settings.VolumeOn = ButtonObj("VolumeOn", settingsObject);
-        settings.VolumeOff = ButtonObj("VolumeOff", settingsObject);
-        settings.PromoButton = ButtonObj("PromoButton", settingsObject);
+        settings.VolumeOn = ButtonObj("VolumeOn", settingsObject, settings.OnVolumeOnClick);
+        settings.VolumeOff = ButtonObj("VolumeOff", settingsObject, settings.OnMuteButtonClick);
+        settings.PromoButton = ButtonObj("PromoButton", settingsObject, settings.OnPromoCodeClick);
         settings.PromoButton.AddComponent<Image>();
         settings.CreditsBg = Obj("Credits", settingsObject, false);
+        ButtonObj("CreditsButton", settingsObject, settings.OnCreditsClick);
+        ButtonObj("SettingsHomeButton", settingsObject, settings.HomeClick);
+        ButtonObj("SettingsMoreGamesButton", settingsObject, settings.MoreGamesClick);
 
         GameObject socialObject = Obj("Social", menuScreen);
         SB social = socialObject.AddComponent<SB>();
         social.First = Obj("SocialFirst", socialObject);
         social.Second = Obj("SocialSecond", socialObject);
-        social.SocialButtons = new[] { ButtonObj("FacebookButton", social.First), ButtonObj("InstagramButton", social.Second),
-            ButtonObj("TwitterButton", social.Second), ButtonObj("YouTubeButton", social.First) };
+        social.SocialButtons = new[] { ButtonObj("FacebookButton", social.First, () => social.Click(0)),
+            ButtonObj("InstagramButton", social.Second, () => social.Click(1)),
+            ButtonObj("TwitterButton", social.Second, () => social.Click(2)), ButtonObj("YouTubeButton", social.First, () => social.Click(3)) };
 
         UIManager ui = Obj("UIManager").AddComponent<UIManager>();
         ui.Menu = menuScreen;
@@ -141,10 +150,13 @@ public static class Scenes
         ui.LevelFail = Obj("LevelFailScreen", canvas, false);
 
         GameObject congrats = Obj("CongratsPopUp", levels);
-        congrats.AddComponent<CongratsPopUp>().anims = Children("CongratsAnim", congrats, 2, true);
+        CongratsPopUp congratsPopUp = congrats.AddComponent<CongratsPopUp>();
+        congratsPopUp.anims = Children("CongratsAnim", congrats, 2, true);
+        ButtonObj("LetsGoButton", congrats, congratsPopUp.OnLetsGoClick);
 
         GameObject moreGames = Obj("MoreGamesPopup", menuScreen);
-        moreGames.AddComponent<MoreGamesPopupHandler>().MoreGameButton = ButtonObj("MoreGameButton", moreGames);
+        MoreGamesPopupHandler moreGamesPopup = moreGames.AddComponent<MoreGamesPopupHandler>();
+        moreGamesPopup.MoreGameButton = ButtonObj("MoreGameButton", moreGames, moreGamesPopup.OnInstallClick);
 
         Obj("Stars", levels).AddComponent<StarsScr>();
     }
@@ -160,6 +172,15 @@ public static class Scenes
         store.Ultra = Label("UltraPrice", storeObject);
         store.Mega = Label("MegaPrice", storeObject);
         store.TotalText = Label("StoreTotal", storeObject);
+        ButtonObj("MiniButton", storeObject, store.OnMiniClick);
+        ButtonObj("MagaButton", storeObject, store.OnMagaClick);
+        ButtonObj("SaverButton", storeObject, store.OnSaverClick);
+        ButtonObj("ProButton", storeObject, store.OnProclick);
+        ButtonObj("UltraButton", storeObject, store.OnUltra);
+        ButtonObj("MegaButton", storeObject, store.OnMegaClick);
+        ButtonObj("FreeCashButton", storeObject, store.OnFreCashClick);
+        ButtonObj("StoreBackButton", storeObject, store.StoreBack);
+        ButtonObj("StoreMoreGamesButton", storeObject, store.OnMoreGamesClick);
         return storeObject;
     }
 
@@ -187,17 +208,21 @@ public static class Scenes
         GameObject cashPanel = Obj("CashUnlockPanel", canvas, false);
         GameObject sharePanel = Obj("ShareUnlockPanel", canvas, false);
         GameObject videoPanel = Obj("VideoUnlockPanel", canvas, false);
-        Obj("BuyButton", cashPanel, false);
-        Obj("ShareButtons", sharePanel, false);
+        Obj("CashInfo", cashPanel, false);
+        ButtonObj("BuyButton", cashPanel, controller.VehicliBuyButtonClick);
+        Obj("ShareInfo", sharePanel, false);
+        ButtonObj("WhatsAppShareButton", sharePanel, controller.WhatsappShareToUnlokVehicle);
+        ButtonObj("FacebookShareButton", sharePanel, controller.FBShareToUnlockVehicle);
         Obj("VideoInfo", videoPanel, false);
         controller.UnlockDescriptions = new[] { cashPanel, sharePanel, videoPanel };
-        controller.WatchVideoButton = new[] { ButtonObj("WatchVideoButton", videoPanel, false) };
+        controller.WatchVideoButton = new[] { ButtonObj("WatchVideoButton", videoPanel, controller.VideoCouneDecrementOnCilck, false) };
         controller.BaseRotateSpeed = 2;
         controller.SalesPersons = salesPerson;
         controller.InstantiateParticle = Obj("UnlockParticle", prefabs);
-        controller.PlayButton = ButtonObj("PlayButton", canvas, false);
+        controller.PlayButton = ButtonObj("PlayButton", canvas, controller.StartDriveClick, false);
         controller.Loading = Obj("Loading", canvas, false);
         controller.StoreBg = BuildStore(Obj("Store", canvas, false));
+        ButtonObj("PlusButton", canvas, controller.OnPlusClick);
         controller.WhaNFB = new[] { Obj("WhatsAppSpawn"), Obj("FacebookSpawn") };
         controller.WhaNFB[0].transform.position = new Vector3(5, 0, -5);
         controller.WhaNFB[1].transform.position = new Vector3(-5, 0, -5);
@@ -211,11 +236,15 @@ public static class Scenes
         weekend.OldAmount = Label("WeekendOldAmount", weekendObject);
         weekend.NewAmount = Label("WeekendNewAmount", weekendObject);
         weekend.External = Label("WeekendDescription", weekendObject);
+        ButtonObj("WeekendBuyButton", weekendObject, weekend.OnNewAmountClick);
+        ButtonObj("WeekendBackButton", weekendObject, weekend.OnBackButtonClick);
         controller.WeekendOfferBG = weekendObject;
         GameObject bunchObject = Obj("BunchOfSixPopup", canvas, false);
         BunchOfSixWheelsHandler bunch = bunchObject.AddComponent<BunchOfSixWheelsHandler>();
         bunch.anims = new GameObject[0];
         bunch.BunchText = Label("BunchOfSixPrice", bunchObject);
+        ButtonObj("BunchOfSixBuyButton", bunchObject, bunch.OnBuyClick);
+        ButtonObj("BunchOfSixBackButton", bunchObject, bunch.OnBackClick);
         controller.BunchOfWheelsBg = bunchObject;
 
         for (int i = 0; i < VehicleNames.Length; i++)
@@ -243,10 +272,10 @@ public static class Scenes
         bonus.DailyBonusPlaneObj = Obj("DailyBonusPlane", bonus.TotalPlaneDailyBonus, false);
         bonus.DailyBonusPlaneObj2 = Obj("DailyBonusPlaneTranslated", bonus.TotalPlaneDailyBonus, false);
         bonus.CashPlane = TextMeshObj("BonusCash", bonus.TotalPlaneDailyBonus, false).gameObject;
-        bonus.ClaimButton = ButtonObj("ClaimButton", canvas, false);
-        bonus.HomeButton = ButtonObj("HomeButton", canvas);
-        bonus.UnlockAllVehiclesButton = ButtonObj("UnlockAllVehiclesButton", canvas, false);
-        bonus.BunchOfSix = ButtonObj("BunchOfSixButton", canvas, false);
+        bonus.ClaimButton = ButtonObj("ClaimButton", canvas, bonus.BonusCollect, false);
+        bonus.HomeButton = ButtonObj("HomeButton", canvas, controller.OnHomeClick);
+        bonus.UnlockAllVehiclesButton = ButtonObj("UnlockAllVehiclesButton", canvas, controller.UnlockAllVehiclesClick, false);
+        bonus.BunchOfSix = ButtonObj("BunchOfSixButton", canvas, controller.BunchOfSixClick, false);
     }
 
     static void BuildWorld()
@@ -322,13 +351,19 @@ public static class Scenes
         complete.anims = new GameObject[0];
         complete.LevelReward = 500;
         complete.TotalCash = Label("LCTotalCash", ui.LevelComplete);
-        complete.DoubleRewardButton = ButtonObj("LCDoubleReward", ui.LevelComplete);
+        complete.DoubleRewardButton = ButtonObj("LCDoubleReward", ui.LevelComplete, complete.OnDoubleRewardClick);
+        ButtonObj("LCNextButton", ui.LevelComplete, complete.OnNextClick);
         ui.TryAgain = Obj("TryAgain", canvas, false);
         tryAgainHandler fail = ui.TryAgain.AddComponent<tryAgainHandler>();
         fail.anims = new GameObject[0];
         fail.TotalCash = Label("LFTotalCash", ui.TryAgain);
-        fail.DoubleRewardButton = ButtonObj("LFDoubleReward", ui.TryAgain);
-        fail.UnlockAllVehicles = ButtonObj("LFUnlockAll", ui.TryAgain, true, typeof(RectTransform));
-        fail.PlayButton = ButtonObj("LFPlayButton", ui.TryAgain, false);
+        fail.DoubleRewardButton = ButtonObj("LFDoubleReward", ui.TryAgain, fail.OnDoubleRewardClick);
+        fail.UnlockAllVehicles = ButtonObj("LFUnlockAll", ui.TryAgain, fail.UnlockAllVehiclesClick, true, typeof(RectTransform));
+        fail.PlayButton = ButtonObj("LFPlayButton", ui.TryAgain, fail.OnTryAgainNext, false);
+        ButtonObj("LFHomeButton", ui.TryAgain, fail.OnHomeClick);
+        ButtonObj("LFFreeCashButton", ui.TryAgain, fail.OnFreeCashClick);
+        ButtonObj("LFShareButton", ui.TryAgain, fail.FShare);
+        ButtonObj("LFLikeButton", ui.TryAgain, fail.FLike);
+        ButtonObj("LFMoreGamesButton", ui.TryAgain, fail.OnMoreGamesClick);
     }
 }

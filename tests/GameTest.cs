@@ -68,7 +68,7 @@ public abstract class GameTest : IDisposable
 
     protected void ToYard()
     {
-        Do("tap UIManager ShowLevels", "tap CongratsPopUp OnLetsGoClick");
+        Do("tap UIManager ShowLevels", "tap LetsGoButton");
     }
 
     /// <summary>Walks up to the vehicle in the yard (each stands at x = 10 * its index).</summary>

@@ -212,7 +212,7 @@ public class MenuTests : GameTest
         Boot();
         Do("tap Settings MoreGamesClick");
         Assert.Contains("OpenURL: market://search?q=pub:Example Studio", Log);
-        Do("tap MoreGamesPopup OnInstallClick", "pause", "resume");
+        Do("tap MoreGameButton", "pause", "resume");
         Assert.Equal(0, Cash);
         Assert.True(Obj("MoreGameButton").activeSelf);
         Do("tap MoreGamesPopup OnInstallClick", "pause", "install com.example.rampracer", "resume");
@@ -231,7 +231,7 @@ public class MenuTests : GameTest
         Assert.True(Obj("FirstBonus").activeSelf);
         Assert.False(Obj("LanguagePopUp").activeSelf);
         Assert.Equal("0", TextOf("CashText"));
-        Do("tap FirstBonus OnCliaimClick");
+        Do("tap ClaimBonusButton");
         Assert.Equal(200, Cash);
         Assert.Equal("200", TextOf("CashText"));
         Assert.False(Obj("FirstBonus").activeSelf);
@@ -250,11 +250,10 @@ public class MenuTests : GameTest
         Boot();
         Do("tap Shop SetActive true");
         Assert.Equal("$1.99", TextOf("NoAdsPrice"));
-        Assert.False(Obj("NoAdsButton").GetComponent<Button>().interactable);
-        Assert.False(Obj("BunchOfSixButton").GetComponent<Button>().interactable);
-        Assert.True(Obj("AllVehiclesButton").GetComponent<Button>().interactable);
+        Do("tap NoAdsButton", "tap BunchOfSixButton", "tap AllVehiclesButton");
+        Assert.Equal(new[] { "Purchase of com.example.stuntdriving.unlockall failed: PaymentDeclined" }, Log.Where(l => l.StartsWith("Purchase")));
         Assert.False(Obj("LanguagePopUp").activeSelf);
-        Do("tap Shop ShopBack");
+        Do("tap ShopBackButton");
         Assert.False(Obj("Shop").activeSelf);
         Assert.True(Obj("LanguagePopUp").activeSelf);
     }
@@ -266,12 +265,12 @@ public class MenuTests : GameTest
         Do("tap UIManager ShowSettings");
         Assert.True(Obj("VolumeOn").activeSelf && !Obj("VolumeOff").activeSelf);
         Assert.True(Obj("PromoButton").GetComponent<Image>().enabled);
-        Do("tap Settings OnVolumeOnClick");
+        Do("tap VolumeOn");
         Assert.True(Obj("VolumeOff").activeSelf && !Obj("VolumeOn").activeSelf);
         Assert.Equal(0, PlayerPrefs.GetInt("Audio"));
-        Do("tap Settings OnCreditsClick");
+        Do("tap CreditsButton");
         Assert.True(Obj("Credits").activeSelf);
-        Do("tap Settings HomeClick");
+        Do("tap SettingsHomeButton");
         Assert.False(Obj("Settings").activeSelf);
         AdsManager.Instance.PromoEnable = 0;
         Do("tap UIManager ShowSettings");
@@ -283,14 +282,13 @@ public class MenuTests : GameTest
     public void SocialButtonsOpenTheirPageAndPayOnceThenHide()
     {
         Boot();
-        Do("tap Social Click 0", "wait 1", "tap Social Click 3", "wait 1");
+        Do("tap FacebookButton", "wait 1", "tap YouTubeButton", "wait 1", "tap FacebookButton", "wait 1");
         Assert.Contains("OpenURL: https://www.facebook.com/examplestudio/", Log);
         Assert.Equal(2000, Cash);
         Assert.Equal("2000", TextOf("CashText"));
         Assert.False(Obj("FacebookButton").activeSelf || Obj("SocialFirst").activeSelf);
         Assert.True(Obj("SocialSecond").activeSelf);
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Do("tap Social Click 1", "wait 1");
+        Do("offline", "tap InstagramButton", "wait 1");
         Assert.Equal(2000, Cash);
         ToYard();
         Do("tap Player OnHomeClick");

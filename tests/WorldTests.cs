@@ -82,11 +82,10 @@ public class WorldTests : GameTest
         Assert.Equal(500, Cash);
         Assert.Equal("500", TextOf("LCTotalCash"));
         Assert.Equal(1, PlayerPrefs.GetInt("LCCount"));
-        Do("tap LevelComplete OnDoubleRewardClick");
+        Do("tap LCDoubleReward", "tap LCDoubleReward");
         Assert.Equal(1000, Cash);
         Assert.Equal("1000", TextOf("LCTotalCash"));
-        Assert.False(Obj("LCDoubleReward").GetComponent<Button>().interactable);
-        Do("tap LevelComplete OnNextClick");
+        Do("tap LCNextButton");
         Assert.True(Vector3.Distance(Obj("Player").transform.position, new Vector3(0, 0, -5)) == 5f);
         Assert.True(Obj("Controls").activeSelf);
     }
@@ -100,30 +99,28 @@ public class WorldTests : GameTest
         Assert.Contains("Ad: interstitial shown (placement 4)", Log);
         Assert.Equal(100, Cash);
         Assert.Equal("100", TextOf("LFTotalCash"));
-        Do("wait 2.8");
+        Do("wait 2.8", "tap LFPlayButton");
         Assert.False(Obj("LFPlayButton").activeSelf);
         Do("wait 0.2");
         Assert.True(Obj("LFPlayButton").activeSelf);
 
-        Do("tap TryAgain OnDoubleRewardClick");
+        Do("tap LFDoubleReward", "tap LFDoubleReward");
         Assert.Equal(200, Cash);
-        Assert.False(Obj("LFDoubleReward").GetComponent<Button>().interactable);
-        Do("tap TryAgain OnFreeCashClick");
+        Do("tap LFFreeCashButton");
         Assert.Equal(700, Cash);
         Assert.Equal("700", TextOf("LFTotalCash"));
-        Do("tap TryAgain FShare", "tap TryAgain FLike", "tap TryAgain OnMoreGamesClick", "tap TryAgain UnlockAllVehiclesClick");
+        Do("tap LFShareButton", "tap LFLikeButton", "tap LFMoreGamesButton", "tap LFUnlockAll");
         Assert.Contains("Facebook share: ", Log);
         Assert.Contains("OpenURL: https://www.facebook.com/examplegamestudio/", Log);
         Assert.Contains("OpenURL: market://search?q=pub:Example Studio", Log);
         Assert.Contains("Purchase of com.example.stuntdriving.unlockall failed: PaymentDeclined", Log);
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Do("tap TryAgain FLike");
+        Do("offline", "tap LFLikeButton");
         Assert.Contains("Toast: No Internet", Log);
 
-        Do("tap TryAgain OnTryAgainNext");
+        Do("tap LFPlayButton");
         Assert.NotNull(Obj("Player").GetComponent<ThirdPersonController>());
         DriveFromYard("WheelChair");
-        Do("tap UIHandler CallTryAgainBg", "tap TryAgain OnHomeClick");
+        Do("tap UIHandler CallTryAgainBg", "tap LFHomeButton");
         Assert.True(Obj("MenuHandler"));
     }
 

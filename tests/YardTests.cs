@@ -19,8 +19,9 @@ public class YardTests : GameTest
         Assert.True(Obj("SalesPlane").activeInHierarchy);
         Assert.StartsWith("Enjoy pl", TextOf("SalesText"));
 
-        Do("move Player 0 0 -5", "wait 0.1");
+        Do("move Player 0 0 -5", "wait 0.1", "tap PlayButton", "wait 0.1");
         Assert.False(Obj("VideoInfo").activeSelf || Obj("PlayButton").activeSelf);
+        Assert.NotNull(ThirdPersonController.instance);
         Assert.False(Obj("SalesText").activeInHierarchy);
 
         WalkTo("WheelChair");
@@ -48,12 +49,12 @@ public class YardTests : GameTest
         ToYard();
         WalkTo("DustBin");
         Assert.True(Obj("CashUnlockPanel").activeSelf);
-        Do("tap Player VehicliBuyButtonClick");
+        Do("tap BuyButton");
         Assert.Contains("Toast: Insufficient Cash", Log);
         Assert.False(CostsManager.IsVUnLocked("DustBin"));
 
         CostsManager.AddCash(30000);
-        Do("tap Player VehicliBuyButtonClick");
+        Do("tap BuyButton");
         Assert.True(CostsManager.IsVUnLocked("DustBin"));
         Assert.Equal(27500, Cash);
         Assert.True(Obj("PlayButton").activeSelf);
@@ -72,7 +73,7 @@ public class YardTests : GameTest
         Boot();
         ToYard();
         WalkTo("BathTub");
-        for (int i = 0; i < 4; i++) Do("tap Player VideoCouneDecrementOnCilck");
+        for (int i = 0; i < 4; i++) Do("tap WatchVideoButton");
         Assert.Equal("1", TextOf("WatchVideoCount"));
         Assert.False(Obj("PlayButton").activeSelf);
         Do("tap Player VideoCouneDecrementOnCilck");
@@ -88,12 +89,10 @@ public class YardTests : GameTest
         ToYard();
         WalkTo("Toilet");
         Assert.True(Obj("ShareUnlockPanel").activeSelf);
-        Application.internetReachability = NetworkReachability.NotReachable;
-        Do("tap Player FBShareToUnlockVehicle");
+        Do("offline", "tap FacebookShareButton");
         Assert.Contains("Toast: No Internet Connection", Log);
         Assert.False(CostsManager.IsVUnLocked("Toilet"));
-        Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-        Do("tap Player WhatsappShareToUnlokVehicle");
+        Do("online", "tap WhatsAppShareButton");
         Assert.Contains("WhatsApp share: VehicleUnlocked", Log);
         Assert.True(CostsManager.IsVUnLocked("Toilet"));
         Assert.True(Obj("PlayButton").activeSelf);
@@ -119,7 +118,7 @@ public class YardTests : GameTest
     {
         Boot();
         ToYard();
-        Do("tap Player OnPlusClick");
+        Do("tap PlusButton");
         Assert.True(Obj("Store").activeSelf);
         Assert.Equal("$0.99", TextOf("MiniPrice"));
         Do("tap Player OnHomeClick");
@@ -144,7 +143,7 @@ public class YardTests : GameTest
         Assert.False(Obj("ClaimButton").activeSelf);
         Do("move Player -10 0 1", "wait 0.1");
         Assert.True(Obj("ClaimButton").activeSelf);
-        Do("tap DailyBonus BonusCollect");
+        Do("tap ClaimButton", "tap ClaimButton");
         Assert.Equal(1000, Cash);
         Assert.False(Obj("ClaimButton").activeSelf || Obj("DailyBonus").GetComponent<BoxCollider>().enabled);
         Do("wait 8");
@@ -174,7 +173,7 @@ public class YardTests : GameTest
         Assert.True(Obj("WeekendOffer").activeSelf);
         Assert.Equal("Weekend offer: every vehicle for less", TextOf("WeekendDescription"));
         Assert.Equal("$4.99 $2.49", TextOf("WeekendOldAmount") + " " + TextOf("WeekendNewAmount"));
-        Do("tap WeekendOffer OnNewAmountClick");
+        Do("tap WeekendBuyButton");
         Assert.Contains("Purchase of com.example.stuntdriving.weekendoffer failed: PaymentDeclined", Log);
         Assert.False(Obj("WeekendOffer").activeSelf);
 
@@ -198,10 +197,10 @@ public class YardTests : GameTest
         Boot();
         ToYard();
         Assert.True(Obj("BunchOfSixButton").activeSelf);
-        Do("tap Player BunchOfSixClick");
+        Do("tap BunchOfSixButton");
         Assert.Equal("$3.99", TextOf("BunchOfSixPrice"));
         UnityPurchasing.answerPaid = true;
-        Do("tap BunchOfSixPopup OnBuyClick");
+        Do("tap BunchOfSixBuyButton");
         Assert.False(Obj("BunchOfSixPopup").activeSelf);
         Assert.True(CostsManager.IsVUnLocked("Sofa"));
         Do("tap Player OnHomeClick");

@@ -1,5 +1,5 @@
 // Stand-in for the game engine's UI components (UnityEngine.UI): data holders, scripts as in the
-// engine; a Dropdown's caption
+// engine; a Button's onClick holds the handlers the scene wires to it; a Dropdown's caption
 // follows its value, and setting the value raises onValueChanged.
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -19,6 +19,7 @@ namespace UnityEngine.UI
     public class Button : MonoBehaviour
     {
         public bool interactable = true;
+        public UnityEvent onClick = new UnityEvent();
     }
 
     public class Dropdown : MonoBehaviour
@@ -52,6 +53,14 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
+    public class UnityEvent
+    {
+        readonly List<System.Action> listeners = new List<System.Action>();
+
+        public void AddListener(System.Action call) { listeners.Add(call); }
+        public void Invoke() { foreach (System.Action call in listeners.ToArray()) call(); }
+    }
+
     public class UnityEvent<T0>
     {
         readonly List<System.Action<T0>> listeners = new List<System.Action<T0>>();
