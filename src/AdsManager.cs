@@ -536,7 +536,7 @@ public class AdsManager :ReadXML{
 			return;
 		
 		if (admobPlacementsInfo.Contains (num.ToString ()) && otherAdsPlacementsInfo.Contains (num.ToString ())) {
-			if (alternativeAdsString != string.Empty && alternativeAdsString != "admob" && canRequestAd) {
+			if (alternativeAdsString != "admob" && canRequestAd) {
 				canRequestAd = false;
 				alternativeAdsString = "admob";
 				StartCoroutine (MakeRequestAdAvailable ());

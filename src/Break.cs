@@ -20,9 +20,10 @@ public class Break : MonoBehaviour {
 			Destroy (gameObject);
 			GameObject exp = Instantiate(brokenObject.gameObject, transform.position, transform.rotation);
 
-			Audio.instance.OnButtonClick (Audio.instance.GlassBrake);
+			if (Audio.instance)
+				Audio.instance.OnButtonClick (Audio.instance.GlassBrake);
 
-			brokenObject.localScale = transform.localScale;
+			exp.transform.localScale = transform.localScale;
 
 			Vector3 explosionPos = transform.position;
 		

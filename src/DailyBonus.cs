@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 
 public class DailyBonus : MonoBehaviour
 {
@@ -53,7 +54,8 @@ public class DailyBonus : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        Audio.instance.MenuGamePlay.mute = false;
+        if (Audio.instance)
+            Audio.instance.MenuGamePlay.mute = false;
 
         if (PlayerPrefs.GetInt("AllVeh") == 0 && PlayerPrefs.GetInt("Offer") == 0)
         {
@@ -240,7 +242,7 @@ public class DailyBonus : MonoBehaviour
 		
 		DateTime TimeVal = DateTime.Now;
 
-        PlayerPrefs.SetString("DailyBonusTime",TimeVal.ToString());
+        PlayerPrefs.SetString("DailyBonusTime",TimeVal.ToString(CultureInfo.InvariantCulture));
 	}
 
     public void BonusCollect()
@@ -423,7 +425,7 @@ public class DailyBonus : MonoBehaviour
 
     public static double GetTimer()
     {
-        DateTime val = DateTime.Parse(PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString()));
+        DateTime val = DateTime.Parse(PlayerPrefs.GetString("DailyBonusTime", DateTime.Now.ToString(CultureInfo.InvariantCulture)), CultureInfo.InvariantCulture);
         TimeSpan t = DateTime.Now.Subtract(val);
         return t.TotalHours;
     }

@@ -69,7 +69,7 @@ public class SB : MonoBehaviour
 				{
 					
 				}
-				else
+				else if (PlayerPrefs.GetInt("Facebook") == 0)
 				{
 					Application.OpenURL("https://www.facebook.com/examplestudio/");
 					PlayerPrefs.SetInt("Facebook",1);
@@ -83,7 +83,7 @@ public class SB : MonoBehaviour
 				{
 					
 				}
-				else
+				else if (PlayerPrefs.GetInt("Insta") == 0)
 				{
 					Application.OpenURL("https://www.instagram.com/examplestudio/");
 					PlayerPrefs.SetInt("Insta", 1);
@@ -97,7 +97,7 @@ public class SB : MonoBehaviour
 				{
 					
 				}
-				else
+				else if (PlayerPrefs.GetInt("Twitter") == 0)
 				{
 					Application.OpenURL("https://twitter.com/examplestudio");
 					PlayerPrefs.SetInt("Twitter", 1);
@@ -110,7 +110,7 @@ public class SB : MonoBehaviour
 				{
 					
 				}
-				else
+				else if (PlayerPrefs.GetInt("Youtube") == 0)
 				{
 					Application.OpenURL("https://www.youtube.com/c/ExampleStudio");
 					PlayerPrefs.SetInt("Youtube", 1);

@@ -63,6 +63,10 @@ public class SalesPersonsTextureChange : MonoBehaviour
 				{
 					StartCoroutine(Speak(0));
 				}
+				else
+				{
+					SalesGirlsTextsInAllLanguages[0].SetActive(true);
+				}
 				
 				break;
 			
@@ -287,7 +291,7 @@ public class SalesPersonsTextureChange : MonoBehaviour
 				}
 				else
 				{
-					SalesGirlsTextsInAllLanguages[15].SetActive(true);
+					SalesGirlsTextsInAllLanguages[18].SetActive(true);
 				}
 
 				break;

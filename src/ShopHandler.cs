@@ -56,10 +56,12 @@ public class ShopHandler : MonoBehaviour
 
 	private void OnDisable()
 	{
-		MenuHandler.instance.LanguagePopUp.SetActive(true);	
+		if (MenuHandler.instance)
+		{
+			MenuHandler.instance.LanguagePopUp.SetActive(true);	
 		
-		MenuHandler.instance.MenuHandlerCashUpdate();
-		
+			MenuHandler.instance.MenuHandlerCashUpdate();
+		}
 	}
 
 	public void NoAdsClick()

@@ -136,7 +136,10 @@ public class ThirdPersonController : MonoBehaviour {
         string k = Worlds[LevelNum];
         SceneManager.LoadScene(k);
         Loading.SetActive(true);
-        Audio.instance.MenuGamePlay.mute = true;
+        if (Audio.instance)
+        {
+            Audio.instance.MenuGamePlay.mute = true;
+        }
     }
     public void UnlockAllVehiclesClick()
     {

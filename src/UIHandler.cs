@@ -28,13 +28,15 @@ public class UIHandler : MonoBehaviour
         if (PauseBg.activeInHierarchy == false)
         {
             PauseBg.SetActive(true);
-            Audio.instance.VehicleSound.volume = 0;
+            if (Audio.instance)
+                Audio.instance.VehicleSound.volume = 0;
             AudioListener.volume = 0;
         }
         else
         {
             PauseBg.SetActive(false);
-            Audio.instance.VehicleSound.volume = 1;
+            if (Audio.instance)
+                Audio.instance.VehicleSound.volume = 1;
             if (PlayerPrefs.GetInt("Audio") == 1)
             {
                 AudioListener.volume = 1;
@@ -46,8 +48,8 @@ public class UIHandler : MonoBehaviour
         if(Audio.instance)
         {
             Audio.instance.MenuGamePlay.clip = null;
+            Audio.instance.VehicleSound.clip = null;
         }
-        Audio.instance.VehicleSound.clip = null;
      
         LevelComplete.SetActive(true);
     }
@@ -56,8 +58,8 @@ public class UIHandler : MonoBehaviour
         if (Audio.instance)
         {
             Audio.instance.MenuGamePlay.clip = null;
+            Audio.instance.VehicleSound.clip = null;
         }
-        Audio.instance.VehicleSound.clip = null;
         TryAgain.SetActive(true);
     }
     public void CallRatePopUp()

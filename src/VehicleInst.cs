@@ -50,7 +50,7 @@ public class VehicleInst : MonoBehaviour
     public void SetSoundToVeh()
     {
         string currentVehicleName = ThirdPersonController.currentVehicleName;
-        if (currentVehicleName != null)
+        if (currentVehicleName != null && Audio.instance)
         {
             switch (currentVehicleName)
             {

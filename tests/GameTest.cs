@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using UnityEngine.UI;
@@ -23,6 +24,7 @@ public abstract class GameTest : IDisposable
         CaltaVoLibHandler.InstalledPackages.Clear();
         UnityPurchasing.answerPaid = false;
         UnityEngine.Random.InitState(7);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         ThirdPersonController.WeekendCount = 3;
         DailyBonus.PlayerInstFirst = true;

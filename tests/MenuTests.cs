@@ -82,7 +82,9 @@ public class MenuTests : GameTest
     {
         Boot();
         AdsManager ads = AdsManager.Instance;
+        ads.admobPlacementsInfo.Add("2");
         ads.SetStatus(ReachedPage.InGame);
+        Assert.Single(Log, "Ad: rewarded video played");
         ads.SetStatus(ReachedPage.LevelFail);
         Assert.Single(Log, "Ad: rewarded video played");
         Do("wait 30");
@@ -92,7 +94,7 @@ public class MenuTests : GameTest
         UnityPurchasing.answerPaid = true;
         Purchaser.Instance.BuyProductID(0);
         Do("wait 30");
-        ads.SetStatus(ReachedPage.InGame);
+        ads.SetStatus(ReachedPage.LevelFail);
         Assert.Equal(2, Log.Count(l => l == "Ad: rewarded video played"));
     }
 

@@ -135,6 +135,20 @@ public class WorldTests : GameTest
     }
 
     [Fact]
+    public void AWorldWithoutTheAudioObjectStillBreaksPausesAndEndsItsRun()
+    {
+        Boot();
+        ToYard();
+        Object.Destroy(Audio.instance.gameObject);
+        Audio.instance = null;
+        DriveFromYard("WheelChair");
+        Do("move Player 0 0 19.5", "tap UIHandler CallPauseBG", "tap UIHandler CallPauseBG", "tap UIHandler CallTryAgainBg");
+        Assert.True(Obj("BrokenGlass").activeInHierarchy && Obj("TryAgain").activeSelf);
+        Do("tap UIHandler CallLevelCompleteBg");
+        Assert.True(Obj("LevelComplete").activeSelf);
+    }
+
+    [Fact]
     public void PauseRateAndSharePanelsOpen()
     {
         Boot();
@@ -155,11 +169,14 @@ public class WorldTests : GameTest
     {
         Boot();
         Drive("WheelChair");
+        Obj("Glass").transform.localScale = new Vector3(2, 2, 2);
+        Transform prefab = Obj("Glass").GetComponent<Break>().brokenObject;
         Do("move Player 0 0 19.5");
         Assert.False(Obj("Glass"));
         GameObject broken = Obj("BrokenGlass");
         Assert.True(broken.activeInHierarchy);
         Assert.Equal(new Vector3(0, 1, 20), broken.transform.position);
+        Assert.True(broken.transform.localScale == new Vector3(2, 2, 2) && prefab.localScale == Vector3.one);
         Assert.Same(Audio.instance.GlassBrake, Audio.instance.ButtonClick.clip);
         Rigidbody piece = broken.transform.GetChild(3).GetComponent<Rigidbody>();
         Assert.True(piece.velocity.x > 0 && piece.velocity.y > 0);

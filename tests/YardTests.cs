@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Purchasing;
 using Xunit;
@@ -40,6 +41,10 @@ public class YardTests : GameTest
         WalkTo("OfficeChair");
         Assert.True(Obj("SalesTranslated10").activeInHierarchy);
         Assert.False(Obj("SalesTranslated6").activeInHierarchy);
+        Do("move Player 0 0 -5", "wait 0.1");
+        WalkTo("TrashBoxLarge");
+        Assert.True(Obj("SalesTranslated18").activeInHierarchy);
+        Assert.False(Obj("SalesTranslated15").activeInHierarchy);
     }
 
     [Fact]
@@ -128,6 +133,7 @@ public class YardTests : GameTest
     [Fact]
     public void DailyBonusTalksThenPaysOnTriggerAndComesBackAfterADay()
     {
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("en-US");
         Boot();
         ToYard();
         Assert.False(Obj("Controls").activeSelf);
@@ -151,10 +157,11 @@ public class YardTests : GameTest
         Do("move Player 0 0 -5", "wait 0.1", "move Player -10 0 1", "wait 0.1");
         Assert.False(Obj("ClaimButton").activeSelf);
 
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
         Do("tap Player OnHomeClick");
         ToYard();
         Assert.False(Obj("GiftBox").activeSelf);
-        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-25).ToString());
+        PlayerPrefs.SetString("DailyBonusTime", DateTime.Now.AddHours(-25).ToString(CultureInfo.InvariantCulture));
         Do("tap Player OnHomeClick");
         ToYard();
         Assert.True(Obj("GiftBox").activeSelf && Obj("DailyBonus").GetComponent<BoxCollider>().enabled);
