@@ -4,16 +4,16 @@ using UnityEngine.SceneManagement;
 public class CamChange : MonoBehaviour 
 {
 	public int CamVal;
-	public static GameObject G;
-	public static GameObject Go;
+	public static GameObject MainCamera;
+	public static GameObject PlayerCamera;
 
 	// Use this for initialization
 	void Start () {
 
-        G = GameObject.Find("Main Camera").gameObject;
-		Go = GameObject.Find ("PlayerCamera").gameObject;
-		Go.GetComponent<Camera> ().enabled = false;
-		G.GetComponent<Camera> ().enabled = true;
+        MainCamera = GameObject.Find("Main Camera");
+		PlayerCamera = GameObject.Find ("PlayerCamera");
+		PlayerCamera.GetComponent<Camera> ().enabled = false;
+		MainCamera.GetComponent<Camera> ().enabled = true;
 	}
 	
 
@@ -36,12 +36,12 @@ public class CamChange : MonoBehaviour
 		switch (CamVal) 
 		{
 		case 0:
-			Go.GetComponent<Camera> ().enabled = false;
-			G.GetComponent<Camera> ().enabled = true;
+			PlayerCamera.GetComponent<Camera> ().enabled = false;
+			MainCamera.GetComponent<Camera> ().enabled = true;
 			break;
 		case 1:
-			Go.GetComponent<Camera> ().enabled = true;
-			G.GetComponent<Camera> ().enabled = false;
+			PlayerCamera.GetComponent<Camera> ().enabled = true;
+			MainCamera.GetComponent<Camera> ().enabled = false;
 			break;
 		}
 	}

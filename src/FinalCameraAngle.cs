@@ -22,21 +22,8 @@ public class FinalCameraAngle : MonoBehaviour
     {
         if(TempObj)
         {
-            bool isEnable = true;
-            CamChange.G.GetComponent<Camera>().enabled = isEnable;
-            if (isEnable)
-            {
-                CamChange.G.GetComponent<Camera>().enabled = false;
-
-            }
-
-            isEnable = true;
-            CamChange.Go.GetComponent<Camera>().enabled = isEnable;
-            if (isEnable)
-            {
-                CamChange.Go.GetComponent<Camera>().enabled = false;
-
-            }
+            CamChange.MainCamera.GetComponent<Camera>().enabled = false;
+            CamChange.PlayerCamera.GetComponent<Camera>().enabled = false;
             CameraToShow.SetActive(true);
             CameraToShow.transform.LookAt(TempObj.transform.root);
         }
@@ -45,7 +32,7 @@ public class FinalCameraAngle : MonoBehaviour
     public void MainCameraOn()
     {
         
-        CamChange.G.GetComponent<Camera>().enabled = true;
+        CamChange.MainCamera.GetComponent<Camera>().enabled = true;
         FinalModeOn = true;
         TempObj = null;
         CameraToShow.SetActive(false);
