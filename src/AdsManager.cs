@@ -414,46 +414,46 @@ public class AdsManager :ReadXML{
 		// nothing.
 		case RewardType.Unlock:
 			
-			if (ThirdPersonController.MYSTRING == "BathTub")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "DashingCar")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "GoKarting")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "GrillBody")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "JCB")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "KidKart")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "MarketTrolly")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "MonsterSkateBoard")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "OfficeChair")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "RodeBody")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "RoundChair")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "ShopTrolly")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "SkateBoard")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "Sofa")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "Stretcher")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "Toilet")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "TrashBoxLarge")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "TrashCart")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "WoodenBody")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
-			if (ThirdPersonController.MYSTRING == "Train")
-				CostsManager.DecVideoCount (ThirdPersonController.MYSTRING);
+			if (ThirdPersonController.VideoVehicleName == "BathTub")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "DashingCar")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "GoKarting")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "GrillBody")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "JCB")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "KidKart")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "MarketTrolly")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "MonsterSkateBoard")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "OfficeChair")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "RodeBody")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "RoundChair")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "ShopTrolly")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "SkateBoard")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "Sofa")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "Stretcher")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "Toilet")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "TrashBoxLarge")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "TrashCart")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "WoodenBody")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
+			if (ThirdPersonController.VideoVehicleName == "Train")
+				CostsManager.DecVideoCount (ThirdPersonController.VideoVehicleName);
 			break;
 		// If both handlers exist at once, both grants are applied.
 		case RewardType.DoubleReward:

@@ -11,7 +11,7 @@ public class SalesPersonsTextureChange : MonoBehaviour
 	public GameObject PlaneObj;
 	public bool CR_Stopped = false;
 
-	string[] MyString = new string[] {"Hey start your trip with \n a funny goofy Wheelchair.",
+	string[] SalesLines = new string[] {"Hey start your trip with \n a funny goofy Wheelchair.",
 		"Awesome !! Play with a fun \n speedy Dustbin .\n","Enjoy playing on a crazy \n bathtub on ramps.\n",
 		"Cool, Get extreme furious \n on a speedy dashing car.\n","Get excited on a Go Kart for some \n high-octane fun around the ramps.",
 		"Enjoy on a noisy Luggage trolley\n to jump and drift.\n","Drive on a huge powerful \n excavator JCB.\n","Get fascinated with childhood \n memories on a kid kart.\n",
@@ -22,9 +22,8 @@ public class SalesPersonsTextureChange : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		int R = Random.Range(0, Tex.Length);
-		Mat.mainTexture = Tex[R];
-  		CanTalk(ThirdPersonController.SString);
+		Mat.mainTexture = Tex[Random.Range(0, Tex.Length)];
+  		CanTalk(ThirdPersonController.HitObjectName);
 		
 	}
 
@@ -38,7 +37,7 @@ public class SalesPersonsTextureChange : MonoBehaviour
 		CR_Stopped = false;
 		PlaneObj.SetActive(true);
 		
-		string Message = MyString[index];
+		string Message = SalesLines[index];
 		for (int i = 0; i < Message.Length; i++)
 		{
 			char c = Message[i];
@@ -51,11 +50,11 @@ public class SalesPersonsTextureChange : MonoBehaviour
 
 	}
 
-	public void CanTalk(string GotString)
+	public void CanTalk(string vehicleName)
 	{
 		TextObj.GetComponent<MeshRenderer>().enabled = true;
 
-		switch (GotString)
+		switch (vehicleName)
 		{
 			case "WheelChair":
 

@@ -24,8 +24,8 @@ public class ThirdPersonController : MonoBehaviour {
     public GameObject OurCamera;
     public static ThirdPersonController instance;
     public GameObject[] WhaNFB;
-    private GameObject Temp;
-    private GameObject TempParticle;
+    private GameObject SalesPersonCopy;
+    private GameObject ParticleCopy;
     void Awake()
     {
         if (!PlayerPrefs.HasKey("Offer"))
@@ -38,8 +38,7 @@ public class ThirdPersonController : MonoBehaviour {
     {
         if (PlayerPrefs.GetInt("LCCount") == 1)
         {
-            GameObject ABC = WhaNFB[Random.Range(0, WhaNFB.Length)];
-            gameObject.transform.position = ABC.transform.position;
+            gameObject.transform.position = WhaNFB[Random.Range(0, WhaNFB.Length)].transform.position;
             if (DailyBonus.instance)
             {
                 DailyBonus.instance.Controls.SetActive(true);
@@ -74,13 +73,12 @@ public class ThirdPersonController : MonoBehaviour {
 
     public IEnumerator PlayerSpeak()
     {
-        string rb = PlayerWords;
         int j = 0;
-        while (j < rb.Length)
+        while (j < PlayerWords.Length)
         {
-            char A = rb[j];
+            char letter = PlayerWords[j];
             TextMesh textMesh = TextObj.GetComponent<TextMesh>();
-            textMesh.text += A;
+            textMesh.text += letter;
             yield return new WaitForSeconds(0.125f);
             j++;
         }
@@ -90,7 +88,7 @@ public class ThirdPersonController : MonoBehaviour {
     public GameObject BunchOfSixWheelsButton;
     public GameObject InstantiateParticle;
     public bool CanInstantiate;
-    public static string SString;
+    public static string HitObjectName;
     // Update is called once per frame
     void Update()
     {
@@ -103,7 +101,7 @@ public class ThirdPersonController : MonoBehaviour {
         {
             PlayButton.SetActive(false);
             CanInstantiate = true;
-            if (CanInstantiate == true && Temp != null)
+            if (CanInstantiate == true && SalesPersonCopy != null)
             {
                 Debug.LogError("Playbutton is off");
                 OffAll();
@@ -115,9 +113,9 @@ public class ThirdPersonController : MonoBehaviour {
                 {
                     UnlockDescriptions[1].SetActive(false);
                 }
-                Temp.SetActive(false);
-                Destroy(Temp);
-                Destroy(TempParticle);
+                SalesPersonCopy.SetActive(false);
+                Destroy(SalesPersonCopy);
+                Destroy(ParticleCopy);
             }
         }
 
@@ -133,8 +131,7 @@ public class ThirdPersonController : MonoBehaviour {
         }
         currentVehicleName = hit.collider.name;
         LevelNum = Random.Range(0, Worlds.Length);
-        string k = Worlds[LevelNum];
-        SceneManager.LoadScene(k);
+        SceneManager.LoadScene(Worlds[LevelNum]);
         Loading.SetActive(true);
         if (Audio.instance)
         {
@@ -187,22 +184,22 @@ public class ThirdPersonController : MonoBehaviour {
         CostsManager.UnLockVehicle(hit.collider.name);
     }
 
-    private Vector3 V;
+    private Vector3 Angles;
     public Text WatchVideoCount;
     public Text VehicleAmount;
     public Text TotalCost;
-    public void FindHitGameObj(string S)
+    public void FindHitGameObj(string hitName)
     {
-        SString = S;
-        if(Temp!=null)
+        HitObjectName = hitName;
+        if(SalesPersonCopy!=null)
         {
-            Temp.transform.LookAt(gameObject.transform);
-            V = Temp.transform.eulerAngles;
-            V.x = 0f;
-            V.z = 0f;
-            Temp.transform.eulerAngles = V;
+            SalesPersonCopy.transform.LookAt(gameObject.transform);
+            Angles = SalesPersonCopy.transform.eulerAngles;
+            Angles.x = 0f;
+            Angles.z = 0f;
+            SalesPersonCopy.transform.eulerAngles = Angles;
         }
-        switch (S)
+        switch (hitName)
         {
             case "WheelChair":
                 {
@@ -768,11 +765,11 @@ public class ThirdPersonController : MonoBehaviour {
     {
         Obj.transform.GetChild(0).transform.eulerAngles = new Vector3(Obj.transform.GetChild(0).transform.eulerAngles.x, Obj.transform.GetChild(0).transform.eulerAngles.y + BaseRotateSpeed, Obj.transform.GetChild(0).transform.eulerAngles.z);
     }
-    public static string MYSTRING;
+    public static string VideoVehicleName;
     public void VideoCouneDecrementOnCilck()
     {
-        MYSTRING = hit.collider.gameObject.name;
-        switch (MYSTRING)
+        VideoVehicleName = hit.collider.gameObject.name;
+        switch (VideoVehicleName)
         {
             case "BathTub":
                 {
@@ -917,7 +914,7 @@ public class ThirdPersonController : MonoBehaviour {
         }
     }
 
-    public void SalesGirlInst(GameObject Objj)
+    public void SalesGirlInst(GameObject vehicle)
     {
         if (CanInstantiate == true)
         {
@@ -925,7 +922,7 @@ public class ThirdPersonController : MonoBehaviour {
 
             if (hit.collider.name == "Train")
             {
-                Temp = (GameObject)Instantiate(SalesPersons, this.transform.position + this.transform.right * 2f, Quaternion.identity);
+                SalesPersonCopy = Instantiate(SalesPersons, this.transform.position + this.transform.right * 2f, Quaternion.identity);
             }
 
             if (hit.collider.name == "Train")
@@ -933,8 +930,8 @@ public class ThirdPersonController : MonoBehaviour {
                 return;
             }
 
-            Temp = (GameObject)Instantiate(SalesPersons, this.transform.position + this.transform.forward * 6f, Quaternion.identity);
-            TempParticle = (GameObject)Instantiate(InstantiateParticle, Objj.transform.GetChild(0).transform.position, Objj.transform.GetChild(0).transform.rotation);
+            SalesPersonCopy = Instantiate(SalesPersons, this.transform.position + this.transform.forward * 6f, Quaternion.identity);
+            ParticleCopy = Instantiate(InstantiateParticle, vehicle.transform.GetChild(0).transform.position, vehicle.transform.GetChild(0).transform.rotation);
         }
     }
     public void OffAll()
