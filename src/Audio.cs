@@ -100,9 +100,9 @@ public class Audio : MonoBehaviour
 		}
     }
 
-	public void Conservation(int N)
+	public void ConversationPlay(int N)
     {
-        Debug.Log("Conservation=" + N);
+        Debug.Log("ConversationPlay=" + N);
 		if (PlayerPrefs.GetInt("Audio")==1)
 		{
 			Conversation.clip = ConvoClips[N];

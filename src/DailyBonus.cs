@@ -447,7 +447,7 @@ public class DailyBonus : MonoBehaviour
         
 		if (Audio.instance)
 		{
-			Audio.instance.Conservation(Num);
+			Audio.instance.ConversationPlay(Num);
 		}
 
 		PlaneObj.SetActive (false);
@@ -491,7 +491,7 @@ public class DailyBonus : MonoBehaviour
        
         if (Audio.instance)
         {
-            Audio.instance.Conservation(N);
+            Audio.instance.ConversationPlay(N);
         }
 
         TextObj.GetComponent<TextMesh>().text = null;
@@ -527,7 +527,7 @@ public class DailyBonus : MonoBehaviour
 	{
         if (Audio.instance)
         {
-            Audio.instance.Conservation(4);
+            Audio.instance.ConversationPlay(4);
         }
 
         if (PlaneObj.activeInHierarchy)

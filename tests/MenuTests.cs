@@ -22,11 +22,11 @@ public class MenuTests : GameTest
         Do("tap UIManager ShowSettings", "tap Settings OnVolumeOnClick");
         Assert.Equal(0f, AudioListener.volume);
         audio.Conversation.clip = audio.MenuPlayerExpressions.clip = null;
-        audio.Conservation(2);
+        audio.ConversationPlay(2);
         audio.Expression(1);
         Assert.True(audio.Conversation.clip == null && audio.MenuPlayerExpressions.clip == null);
         Do("tap Settings OnMuteButtonClick");
-        audio.Conservation(2);
+        audio.ConversationPlay(2);
         audio.Expression(1);
         Assert.Same(audio.ConvoClips[2], audio.Conversation.clip);
         Assert.True(audio.Conversation.isPlaying && audio.MenuPlayerExpressions.isPlaying);
