@@ -17,7 +17,7 @@ public class BunchOfSixWheelsHandler : MonoBehaviour
             delay = delay + 0.15f;
         }
 
-        BunchText.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[9].id.ToString(), "BUY");
+        BunchText.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[9].id, "BUY");
     }
 
     public void OnBuyClick()

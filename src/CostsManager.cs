@@ -11,16 +11,16 @@ public class CostsManager : MonoBehaviour
 	public static event CoinHastoUpdate _CoinHastoUpdate;
 	public static int GetVehiclesCost(string VehName)
 	{
-		int temCost =-1;
+		int cost =-1;
 		foreach(string vehicleName in CarNames)
 		{
 			if(VehName == vehicleName)
 			{
-				temCost = CarCosts[System.Array.IndexOf(CarNames,vehicleName)];
+				cost = CarCosts[System.Array.IndexOf(CarNames,vehicleName)];
 				break;
 			}
 		}
-		return temCost;
+		return cost;
 	}
 
     public static void UnlockBunchVehSix()
@@ -53,13 +53,13 @@ public class CostsManager : MonoBehaviour
    
     }
 	
-	public static void DeductCash(int AmountToDeduce)
+	public static void DeductCash(int AmountToDeduct)
 	{
 		
 		int AvaliableCash = GetAvaliableCash();
-		if(AvaliableCash >= AmountToDeduce)
+		if(AvaliableCash >= AmountToDeduct)
 		{
-			AvaliableCash -= AmountToDeduce;
+			AvaliableCash -= AmountToDeduct;
 		}
 	
 		PlayerPrefs.SetInt("ImpossibleWheelsAvaliableCash",AvaliableCash);
@@ -68,8 +68,7 @@ public class CostsManager : MonoBehaviour
 
 	public static int GetVideoCount(string VehName)
 	{
-		int temCost = -1;
-		string[] locks = GetVlocks();
+		int videoCount = -1;
 		if(!PlayerPrefs.HasKey("VideoUnlockers"))
 		{
 			PlayerPrefsX.SetIntArray("VideoUnlockers", VideoCounts);
@@ -79,11 +78,11 @@ public class CostsManager : MonoBehaviour
 		{
 			if(VehName == CarNames[i])
 			{
-				temCost = VideoLocksArray[i];
+				videoCount = VideoLocksArray[i];
 				break;
 			}
 		}
-		return temCost;
+		return videoCount;
 
     }
 
@@ -151,7 +150,6 @@ public class CostsManager : MonoBehaviour
 	}
 	public static string[] GetVlocks()
 	{
-		string[] locksarr = PlayerPrefsX.GetStringArray("ImpossibleWheelsVehicleUnlocks", string.Empty, 50);
-		return locksarr;
+		return PlayerPrefsX.GetStringArray("ImpossibleWheelsVehicleUnlocks", string.Empty, 50);
 	}
 }

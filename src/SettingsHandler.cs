@@ -10,13 +10,13 @@ public class SettingsHandler : MonoBehaviour
 	private void OnEnable()
 	{
 		MenuHandler.instance.LanguagePopUp.SetActive(false);
-		float D1 = 0;
+		float delay = 0;
 
 		for (int i = 0; i < anims.Length; i++)
 		{
 			iTween.ScaleFrom(anims[i],
-				iTween.Hash("scale", Vector3.zero, "time", .5, "delay", D1, "easeType", iTween.EaseType.easeOutBack));
-			D1 = D1 + .15f;
+				iTween.Hash("scale", Vector3.zero, "time", .5, "delay", delay, "easeType", iTween.EaseType.easeOutBack));
+			delay = delay + .15f;
 
 		}
 

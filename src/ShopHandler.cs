@@ -11,18 +11,18 @@ public class ShopHandler : MonoBehaviour
 	private void OnEnable()
 	{
 		MenuHandler.instance.LanguagePopUp.SetActive(false);		
-		float D1 = 0;
+		float delay = 0;
 		
 		for (int i = 0; i < anims.Length; i++)
 		{
 			iTween.ScaleFrom(anims[i],
-				iTween.Hash("scale", Vector3.zero, "time", .5, "delay", D1, "easeType", iTween.EaseType.easeOutBack));
-			D1 = D1 + .15f;
+				iTween.Hash("scale", Vector3.zero, "time", .5, "delay", delay, "easeType", iTween.EaseType.easeOutBack));
+			delay = delay + .15f;
 		}
 
-		T[0].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[0].id +"", "BUY");
-		T[1].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[1].id +"", "BUY");
-		T[2].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[9].id +"", "BUY");
+		T[0].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[0].id, "BUY");
+		T[1].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[1].id, "BUY");
+		T[2].text = PlayerPrefs.GetString(AdsManager.Instance.productIds[9].id, "BUY");
 		if (PlayerPrefs.GetInt("Noads") == 1)
 		{
 			NoadsButton.GetComponent<Button>().interactable = false;

@@ -29,7 +29,7 @@ public class SmoothFollow : MonoBehaviour
 
 
 		//Camera Target Tag
-		Temp = GameObject.FindGameObjectWithTag("Player").gameObject;
+		Temp = GameObject.FindGameObjectWithTag("Player");
 
 		
 		CameraTarget(Temp.transform );

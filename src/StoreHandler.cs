@@ -27,22 +27,22 @@ public class StoreHandler : MonoBehaviour
 		}
 
 		
-		float D1 = 0;
+		float delay = 0;
 
 		for (int i = 0; i < anims.Length; i++)
 		{
 			iTween.ScaleFrom(anims[i],
-				iTween.Hash("scale", Vector3.zero, "time", .5, "delay", D1, "easeType", iTween.EaseType.easeOutBack));
-			D1 = D1 + .15f;
+				iTween.Hash("scale", Vector3.zero, "time", .5, "delay", delay, "easeType", iTween.EaseType.easeOutBack));
+			delay = delay + .15f;
 
 		}
 
-		Mini.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[2].id +"", "BUY");
-		Maga.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[3].id +"", "BUY");
-		Saver.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[4].id +"", "BUY");
-		Pro.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[5].id +"", "BUY");
-		Ultra.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[6].id +"", "BUY");
-		Mega.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[7].id +"", "BUY");
+		Mini.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[2].id, "BUY");
+		Maga.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[3].id, "BUY");
+		Saver.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[4].id, "BUY");
+		Pro.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[5].id, "BUY");
+		Ultra.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[6].id, "BUY");
+		Mega.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[7].id, "BUY");
 	}
 
 	private void OnDisable()

@@ -14,8 +14,8 @@ public class Weekend : MonoBehaviour
             iTween.ScaleFrom(anims[i], iTween.Hash("scale", Vector3.zero, "time", 0.5, "delay", delayVal, "easeType", iTween.EaseType.easeOutBack));
             delayVal += 0.15f;
         }
-        OldAmount.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[1].id + "", "BUY");
-        NewAmount.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[8].id + "", "BUY");
+        OldAmount.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[1].id, "BUY");
+        NewAmount.text = PlayerPrefs.GetString(AdsManager.Instance.productIds[8].id, "BUY");
         External.text = AdsManager.Instance.discountDescription;
     }
     public void OnNewAmountClick()

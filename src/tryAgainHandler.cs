@@ -23,7 +23,7 @@ public class tryAgainHandler : MonoBehaviour
         {
             if (PlayerPrefs.GetInt("Offer") == 1)
             {
-                UnlockAllVehicles.GetComponent<RectTransform>().localScale = new Vector3(0f, 0f, 0f);
+                UnlockAllVehicles.GetComponent<RectTransform>().localScale = Vector3.zero;
             }
         }
         if (AdsManager.Instance.nextButtonDelay > 0)
@@ -35,9 +35,7 @@ public class tryAgainHandler : MonoBehaviour
     public void PlayButtonOn()
     {
         PlayButton.SetActive(true);
-        float delayVal = 0;
-        iTween.ScaleTo(PlayButton, iTween.Hash("scale", new Vector3(1,1,1), "time", 0.5, "delay", delayVal, "easeType", iTween.EaseType.easeOutBack));
-        delayVal += 0.15f;
+        iTween.ScaleTo(PlayButton, iTween.Hash("scale", Vector3.one, "time", 0.5, "delay", 0f, "easeType", iTween.EaseType.easeOutBack));
     }
     public void UpdateLFCash()
     {
