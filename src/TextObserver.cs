@@ -12,29 +12,29 @@ public class TextObserver : Observer
 
         // Splits on spaces and puts one line break before the middle word; every word gets a
         // leading space.
-        var s = textHolder.text.Split(' ');
+        var words = textHolder.text.Split(' ');
         bool addOnce = false;
-        string ss = string.Empty;
-        for (int i = 0; i < s.Length; i++)
+        string wrapped = string.Empty;
+        for (int i = 0; i < words.Length; i++)
         {
             // Four words "a b c d" give " a b\n c d"; three words give " a\n b c".
-            if (s.Length % 2 == 0)
+            if (words.Length % 2 == 0)
             {
-                if (s.Length / 2 == i && !addOnce)
+                if (words.Length / 2 == i && !addOnce)
                 {
-                    ss += "\n";
+                    wrapped += "\n";
                     addOnce = true;
                 }
             }
-            else if (s.Length % 2 != 0 && (s.Length - 1) / 2 == i && !addOnce)
+            else if (words.Length % 2 != 0 && (words.Length - 1) / 2 == i && !addOnce)
             {
                 
-                ss += "\n";
+                wrapped += "\n";
                 addOnce = true;
             }
-            ss += " " + s[i];
+            wrapped += " " + words[i];
             
         }
-        textHolder.text = ss;
+        textHolder.text = wrapped;
     }
 }

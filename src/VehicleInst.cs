@@ -32,7 +32,7 @@ public class VehicleInst : MonoBehaviour
         for (int i = 0; i < Vehicles.Length; i++)
         {
 
-            if (ThirdPersonController.currentVehicleName.ToLower().Equals((Vehicles[i]).name.ToLower()))
+            if (ThirdPersonController.currentVehicleName.ToLower().Equals(Vehicles[i].name.ToLower()))
             {
                 Vehicles[i].SetActive(true);
                 break;
